@@ -882,18 +882,8 @@ namespace XSplitBroadcasterLib {
     /// Calls on this interface are dispatched to the component by COM. The DispId values must match
     /// the component's own numbering.
     /// </summary>
-    [System.Runtime.InteropServices.Guid("6778ACA2-78C1-4BAF-88A2-3C738919200E")]
     [System.Runtime.InteropServices.TypeLibType((short)4288)]
-    [System.Runtime.InteropServices.ComImport()]
-    public interface IXSplitBroadcaster {
-        /// <summary>
-        /// Both strings are marshaled as BSTRs and passed unchanged. Nothing is returned, so
-        /// failures show up only as exceptions.
-        /// </summary>
-        [System.Runtime.InteropServices.DispId(6)]
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        void CallFunc([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string func, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string args);
-
+    public partial interface IXSplitBroadcaster {
         /// <summary>
         /// Returns a raw IUnknown. The caller must cast it to a specific interface before using the
         /// filter.

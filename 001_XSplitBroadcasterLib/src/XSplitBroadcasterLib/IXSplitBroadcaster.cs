@@ -6,7 +6,7 @@ namespace XSplitBroadcasterLib;
 [Guid("6778ACA2-78C1-4BAF-88A2-3C738919200E")]
 [ComImport]
 [TypeIdentifier]
-public interface IXSplitBroadcaster
+public partial interface IXSplitBroadcaster
 {
 	/// <summary>
 	/// Indexer named Property so COM sees one property with a string argument; getter and setter
