@@ -80,7 +80,7 @@ namespace ELNONO.Classes
         /// </summary>
         public bool Login()
         {
-            Dictionary<string, object> result = Request("login", "email", Email, "password", Password);
+            Dictionary<string, object> result = Request<Dictionary<string, object>>("login", "email", Email, "password", Password);
             if (result != null && Convert.ToBoolean(result["success"]))
             {
                 UserId = Convert.ToString(result["user_id"]);
@@ -101,7 +101,7 @@ namespace ELNONO.Classes
         /// </summary>
         public bool IsValidUriParamAccessToken()
         {
-            Dictionary<string, object> result = Request("token", "user_id", UriParamUserId, "access_token", uriParamAccessToken);
+            Dictionary<string, object> result = Request<Dictionary<string, object>>("token", "user_id", UriParamUserId, "access_token", uriParamAccessToken);
             if (result == null || !Convert.ToBoolean(result["success"])) return false;
             UserId = UriParamUserId;
             accessToken = uriParamAccessToken;
@@ -113,7 +113,7 @@ namespace ELNONO.Classes
         /// </summary>
         public void LoadUserSettings()
         {
-            Dictionary<string, object> result = Request("settings", "user_id", UserId, "access_token", accessToken);
+            Dictionary<string, object> result = Request<Dictionary<string, object>>("settings", "user_id", UserId, "access_token", accessToken);
             if (result != null && Convert.ToBoolean(result["success"]))
             {
                 Registry.Set("MultiAccountOK", Convert.ToBoolean(result["multi_account"]));
@@ -126,8 +126,7 @@ namespace ELNONO.Classes
         public LatestVersionJson GetLatestVersion()
         {
             string version = typeof(ELNONO).Assembly.GetName().Version.ToString();
-            string json = Post("version", "version", version);
-            return json == null ? null : new JavaScriptSerializer().Deserialize<LatestVersionJson>(json);
+            return Request<LatestVersionJson>("version", "version", version);
         }
 
         private static string Text(Dictionary<string, object> result, string name)
@@ -136,16 +135,10 @@ namespace ELNONO.Classes
             return result.TryGetValue(name, out value) && value != null ? value.ToString() : "";
         }
 
-        private Dictionary<string, object> Request(string path, params string[] nameValues)
-        {
-            string json = Post(path, nameValues);
-            return json == null ? null : new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(json);
-        }
-
         /// <summary>
         /// サーバにPOSTして応答のJSONを返す（つながらなければnull、理由は error_desc に）
         /// </summary>
-        private string Post(string path, params string[] nameValues)
+        private T Request<T>(string path, params string[] nameValues) where T : class
         {
             NameValueCollection values = new NameValueCollection();
             for (int i = 0; i < nameValues.Length; i += 2)
@@ -157,7 +150,7 @@ namespace ELNONO.Classes
                 using (WebClient client = new WebClient())
                 {
                     byte[] response = client.UploadValues(serverUrl + path, values);
-                    return Encoding.UTF8.GetString(response);
+                    return new JavaScriptSerializer().Deserialize<T>(Encoding.UTF8.GetString(response));
                 }
             }
             catch (WebException e)
