@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using ELNONO.Classes;
 using ELNONO.Forms;
 using Xunit;
@@ -76,6 +77,7 @@ public class LoginFormTests : IClassFixture<AccountServerFixture>
 
             Ui.View(form).Execute("Login [\"stopped@example.com\",\"secret\"]");
             Assert.Equal("ShowMessage(\"ERROR\",\"\",\"このアカウントは停止されています\",\"https://example.com/help\")", LastMessage());
+            Assert.Equal(Cursors.Default, Cursor.Current);
 
             Ui.View(form).Execute("Login [\"\",\"secret\"]");
             Assert.Equal("ShowMessage(\"ERROR\",\"\",\"" + WrongLogin + "\",null)", LastMessage());

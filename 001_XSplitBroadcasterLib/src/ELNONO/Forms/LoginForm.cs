@@ -116,6 +116,7 @@ namespace ELNONO.Forms
                     elnono.error_desc_jpn = "";
                     elnono.error_url = "";
                 }
+                Cursor.Current = Cursors.Default;
                 this.Enabled = true;
                 ui.Call("LoginFailed");
             }
