@@ -3,7 +3,7 @@ namespace XSplitBroadcasterLib {
     /// Calls on this interface are dispatched to the component by COM. The DispId values must match
     /// the component's own numbering.
     /// </summary>
-    [System.Runtime.InteropServices.TypeLibType((short)4288)]
+    [System.Runtime.InteropServices.TypeLibType((short)(System.Runtime.InteropServices.TypeLibTypeFlags.FDual | System.Runtime.InteropServices.TypeLibTypeFlags.FNonExtensible | System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable))]
     public partial interface IXSplitBroadcaster {
         /// <summary>
         /// Returns a raw IUnknown. The caller must cast it to a specific interface before using the

@@ -128,12 +128,11 @@ namespace XSplitBroadcasterLib {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint tmp = null;
             // The identifier of the outgoing event interface this provider connects to.
             // FindConnectionPoint fails if the component does not expose it.
-            System.Guid g = new System.Guid(new byte[] { 0xae, 0x2f, 0xd9, 0x67, 0x94, 0x53, 0xe8, 0x4a,
-                                                         0x97, 0x9e, 0xe7, 0xa3, 0xcf, 0x62, 0xb3, 0xc9 });
+            System.Guid eventInterfaceId = typeof(_IXSplitBroadcasterEvents).GUID;
             // A failure here surfaces as an exception and leaves m_ConnectionPoint null and the
             // list unchanged, so the next add tries again.
-            m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+            m_ConnectionPointContainer.FindConnectionPoint(ref eventInterfaceId, out tmp);
+            m_ConnectionPoint = tmp;
             // A fresh list on every Init. Any earlier list was already cleared when its last sink
             // was removed.
             m_aEventSinkHelpers = new System.Collections.ArrayList();
